@@ -93,6 +93,9 @@ namespace Syvatro.ProMaze
             foreach (FileInfo fi in fileInf)
             {
                 var asset = fi.FullName.Substring(fi.FullName.IndexOf("Assets"));
+                var part = UnityEditor.AssetDatabase.LoadAssetAtPath<GameObject>(asset);
+                if (part.GetComponent<MazePart>().type == type)
+                    parts.Add(part);
             }
 
             return parts.ToArray();
