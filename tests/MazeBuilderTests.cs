@@ -25,7 +25,6 @@ namespace Maze.Tests
         {
             return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).ToArray();
         }
-
     }
 
     public class MazeBuilderTests : SceneTest
