@@ -30,6 +30,7 @@ namespace MazeExample
 
             exit.SendMessage("OnCollisionEnter", new Collision(ball));
             Console.WriteLine("The ball touched the exit: the win text plays " + winText.playedState);
+            MonoBehaviour.Wait(2);
             var next = GameObject.Find("[Maze Container]");
             Print(maze == null && next != null ? "After the wait, a new maze" : "After the wait, the old maze", next);
         }

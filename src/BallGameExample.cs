@@ -12,6 +12,7 @@ namespace Syvatro.ProMaze
         [SerializeField]
         private Animator winText;
         private RuntimeMazeGenerator mazeGenerator;
+        private bool loadingNextLevel;
         void Start()
         {
             mazeGenerator = GetComponent<RuntimeMazeGenerator>();
@@ -19,10 +20,13 @@ namespace Syvatro.ProMaze
         }
         /// <summary>
         /// Called by Exit when the player touches it. The "YouWin" state must exist in winText's
-        /// Animator controller.
+        /// Animator controller. Touches while the next level is pending are ignored.
         /// </summary>
         public void NextLevel()
         {
+            if (loadingNextLevel)
+                return;
+            loadingNextLevel = true;
             winText.Play("YouWin");
             StartCoroutine(NextLevelAsync());
         }
@@ -34,6 +38,7 @@ namespace Syvatro.ProMaze
             // Generate reuses the same named container.
             mazeGenerator.Destroy();
             mazeGenerator.Generate();
+            loadingNextLevel = false;
         }
 
     }

@@ -24,10 +24,24 @@ namespace Maze.Tests
             var ball = new GameObject("Ball") { tag = "Player" };
             exit.SendMessage("OnCollisionEnter", new Collision(ball.AddComponent<Collider>()));
             Assert.Equal("YouWin", winText.playedState);
+            // The ball bounces and touches the exit again within the wait: one new maze only.
+            MonoBehaviour.Wait(0.5f);
+            exit.SendMessage("OnCollisionEnter", new Collision(ball.GetComponent<Collider>()));
+            MonoBehaviour.Wait(1.5f);
             Assert.True(maze == null);
             var next = GameObject.Find("[Maze Container]");
             Assert.NotNull(next);
             Assert.Equal(5, next.transform.childCount);
+            MonoBehaviour.Wait(0.5f);
+            Assert.Same(next, GameObject.Find("[Maze Container]"));
+
+            // The new maze's exit leads on to the next level.
+            var nextExit = next.transform.Find(MazeUtils.ObjectsContainer).GetChild(0).gameObject;
+            nextExit.SendMessage("Start");
+            nextExit.SendMessage("OnCollisionEnter", new Collision(ball.GetComponent<Collider>()));
+            MonoBehaviour.Wait(2);
+            Assert.True(next == null);
+            Assert.NotNull(GameObject.Find("[Maze Container]"));
         }
     }
 }

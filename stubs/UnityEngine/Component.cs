@@ -59,16 +59,36 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        private static readonly List<(IEnumerator routine, float wakeTime)> waiting = new List<(IEnumerator, float)>();
+        private static float time;
+
         /// <summary>
-        /// Runs the routine through at once, waiting out each WaitForSeconds it yields.
+        /// Runs the routine up to its first yield; it goes on when the host lets its wait pass.
         /// </summary>
         public void StartCoroutine(IEnumerator routine)
         {
-            while (routine.MoveNext())
+            Resume(routine);
+        }
+
+        /// <summary>
+        /// The host's part, not an engine member: lets the seconds pass and resumes each routine
+        /// whose WaitForSeconds is over.
+        /// </summary>
+        public static void Wait(float seconds)
+        {
+            Thread.Sleep(TimeSpan.FromSeconds(seconds));
+            time += seconds;
+            foreach (var entry in waiting.FindAll(e => e.wakeTime <= time))
             {
-                if (routine.Current is WaitForSeconds wait)
-                    Thread.Sleep(TimeSpan.FromSeconds(wait.seconds));
+                waiting.Remove(entry);
+                Resume(entry.routine);
             }
+        }
+
+        private static void Resume(IEnumerator routine)
+        {
+            if (routine.MoveNext())
+                waiting.Add((routine, time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0)));
         }
     }
 
