@@ -22,11 +22,12 @@ namespace Maze.Tests
             Assert.Same(maze, GameObject.Find("[Maze Container]"));
 
             var ball = new GameObject("Ball") { tag = "Player" };
-            exit.SendMessage("OnCollisionEnter", new Collision(ball.AddComponent<Collider>()));
+            var touch = new Collision(ball.AddComponent<Collider>());
+            exit.SendMessage("OnCollisionEnter", touch);
             Assert.Equal("YouWin", winText.playedState);
             // The ball bounces and touches the exit again within the wait: one new maze only.
             MonoBehaviour.Wait(0.5f);
-            exit.SendMessage("OnCollisionEnter", new Collision(ball.GetComponent<Collider>()));
+            exit.SendMessage("OnCollisionEnter", touch);
             MonoBehaviour.Wait(1.5f);
             Assert.True(maze == null);
             var next = GameObject.Find("[Maze Container]");
@@ -38,7 +39,7 @@ namespace Maze.Tests
             // The new maze's exit leads on to the next level.
             var nextExit = next.transform.Find(MazeUtils.ObjectsContainer).GetChild(0).gameObject;
             nextExit.SendMessage("Start");
-            nextExit.SendMessage("OnCollisionEnter", new Collision(ball.GetComponent<Collider>()));
+            nextExit.SendMessage("OnCollisionEnter", touch);
             MonoBehaviour.Wait(2);
             Assert.True(next == null);
             Assert.NotNull(GameObject.Find("[Maze Container]"));
