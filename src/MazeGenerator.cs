@@ -36,8 +36,7 @@ namespace Syvatro.ProMaze
             // always has a candidate.
             while (frontiers.Count > 0)
             {
-                var nextFrontier = frontiers[UnityEngine.Random.Range(0, frontiers.Count)];
-                current = nextFrontier;
+                current = frontiers[UnityEngine.Random.Range(0, frontiers.Count)];
                 current.visited = true;
                 CarvePath();
                 AddToFrontiers();
@@ -92,24 +91,24 @@ namespace Syvatro.ProMaze
         private void CarvePath()
         {
             var otherCell = current.GetRandomNeighbour();
-            var oldCell = current.position;
-            var newCell = otherCell.position;
+            var currentPosition = current.position;
+            var otherPosition = otherCell.position;
 
-            if (oldCell.x < newCell.x)
+            if (currentPosition.x < otherPosition.x)
             {
                 current.State &= ~WallState.Right;
             }
 
-            if (oldCell.x > newCell.x)
+            if (currentPosition.x > otherPosition.x)
             {
                 otherCell.State &= ~WallState.Right;
             }
 
-            if (oldCell.y < newCell.y)
+            if (currentPosition.y < otherPosition.y)
             {
                 current.State &= ~WallState.Left;
             }
-            if (oldCell.y > newCell.y)
+            if (currentPosition.y > otherPosition.y)
             {
                 otherCell.State &= ~WallState.Left;
             }
