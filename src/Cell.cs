@@ -22,9 +22,9 @@ namespace Syvatro.ProMaze
 		/// </summary>
 		public Cell GetRandomNeighbour()
 		{
-			List<Cell> visitedNeighours =
+			List<Cell> visitedNeighbours =
 				Neighbours.FindAll(n => n.visited);
-			return visitedNeighours[UnityEngine.Random.Range(0, visitedNeighours.Count)];
+			return visitedNeighbours[UnityEngine.Random.Range(0, visitedNeighbours.Count)];
 		}
 
 	}
