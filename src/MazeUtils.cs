@@ -76,11 +76,11 @@ namespace Syvatro.ProMaze
         {
             // Position, rotation and scale are set locally, so pieces follow the container and the
             // maze root.
-            var temp = GameObject.Instantiate(array[UnityEngine.Random.Range(0, array.Length)], container);
-            temp.transform.localRotation = rotation;
-            temp.transform.localPosition = position;
-            temp.transform.localScale = Vector3.one * scale;
-            return temp;
+            var piece = GameObject.Instantiate(array[UnityEngine.Random.Range(0, array.Length)], container);
+            piece.transform.localRotation = rotation;
+            piece.transform.localPosition = position;
+            piece.transform.localScale = Vector3.one * scale;
+            return piece;
         }
 
         public static GameObject[] GetMazeParts(string levelPrefix, MazePartType type)
@@ -88,11 +88,11 @@ namespace Syvatro.ProMaze
             List<GameObject> parts = new List<GameObject>();
 
             DirectoryInfo dir = new DirectoryInfo(Application.dataPath);
-            FileInfo[] fileInf = dir.GetFiles(levelPrefix + "?*.prefab", SearchOption.AllDirectories);
+            FileInfo[] files = dir.GetFiles(levelPrefix + "?*.prefab", SearchOption.AllDirectories);
 
-            foreach (FileInfo fi in fileInf)
+            foreach (FileInfo file in files)
             {
-                var asset = fi.FullName.Substring(fi.FullName.IndexOf("Assets"));
+                var asset = file.FullName.Substring(file.FullName.IndexOf("Assets"));
                 var part = UnityEditor.AssetDatabase.LoadAssetAtPath<GameObject>(asset);
                 if (part.GetComponent<MazePart>().type == type)
                     parts.Add(part);
