@@ -95,12 +95,12 @@ namespace Syvatro.ProMaze
                     // This is the bottom border at z = 0, turned 90 degrees to run along x.
                     if (j == 0)
                     {
-                        MazeUtils.InstantiateRandom(j == 0 ? OuterWallPrefabs : InnerWallPrefabs, wallContainer, new Vector3(i * MazeScale + halfSize, 0, j * MazeScale), Quaternion.Euler(0, 90, 0), MazeScale);
+                        MazeUtils.InstantiateRandom(OuterWallPrefabs, wallContainer, new Vector3(i * MazeScale + halfSize, 0, j * MazeScale), Quaternion.Euler(0, 90, 0), MazeScale);
                     }
                     // This is the left border at x = 0, running along z.
                     if (i == 0)
                     {
-                        MazeUtils.InstantiateRandom(i == 0 ? OuterWallPrefabs : InnerWallPrefabs, wallContainer, new Vector3(i * MazeScale, 0, j * MazeScale + halfSize), Quaternion.identity, MazeScale);
+                        MazeUtils.InstantiateRandom(OuterWallPrefabs, wallContainer, new Vector3(i * MazeScale, 0, j * MazeScale + halfSize), Quaternion.identity, MazeScale);
                     }
 
                     // Left is the wall on the +z edge. It uses the outer prefabs on the last row.
