@@ -191,10 +191,8 @@ namespace Syvatro.ProMaze
 
         }
 
-        public Vector3 GetPosition(int minX, int minY, float verticalOffset)
+        public Vector3 GetPosition(int x, int z, float verticalOffset)
         {
-            int x = minX;
-            int z = minY;
             float halfSize = MazeScale / 2;
             return new Vector3(x * MazeScale + halfSize, verticalOffset, z * MazeScale + halfSize);
         }
